@@ -1245,6 +1245,13 @@ namespace Client
 		{
 			OnConnect = _connect;
 		}
+
+
+		//サーバからの受信データを参照
+		public string GetReceiveData()
+		{
+			return ReceiveData;
+		}
 		#endregion
 
 		//描画スピード参照
@@ -1444,8 +1451,8 @@ namespace Client
 
 
 		#region ネットワーク関連メソッド
-		//送信用メソッド
-		private bool SendCommand(string Command)
+		//送信用メソッド（ダイアログからも使う）
+		public bool SendCommand(string Command)
 		{
 			//IPアドレスを取得
 			IPAddress ServerIP = System.Net.IPAddress.Parse(ServerAddress);

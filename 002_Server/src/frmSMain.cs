@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Text;
 using System.Data;
+using Client;
 
 namespace Server
 {
@@ -492,7 +493,7 @@ namespace Server
 			{
 				//IPアドレス等の情報
 				Socket handler = listener.EndAccept(ar);
-				sbp1.Text = ((IPEndPoint)handler.RemoteEndPoint).Address.ToString() + "から接続されました。";
+				this.Invoke(new MethodInvoker(delegate { sbp1.Text = ((IPEndPoint)handler.RemoteEndPoint).Address.ToString() + "から接続されました。"; }));
 				//利用者情報の受信
 				StateObject state = new StateObject();
 				state.workSocket = handler;
@@ -526,7 +527,8 @@ namespace Server
 			content = Encoding.UTF8.GetString(cnt).Trim();
 
 			string[] strCnt = content.Split('|');
-			//先頭の命令で処理を仕分ける
+			//先頭の命令で処理を仕分ける（画面を変更するのでフォームのスレッドで）
+			this.Invoke(new MethodInvoker(delegate {
 			switch(strCnt[0])
 			{
 				case "ENTRY":
@@ -562,6 +564,7 @@ namespace Server
 					SendConInfo(handler);
 					break;
 			}
+			}));
 		}
 
 		/// <summary>
@@ -1268,12 +1271,10 @@ namespace Server
 					if(row != count && ((HBar)((ArrayList)alLots[row])[j]).HasBar())
 					{
 						row++;
-						j++;
 					}
 					else if(row != 0 && ((HBar)((ArrayList)alLots[row - 1])[j]).HasBar())
 					{
 						row--;
-						j++;
 					}
 				}
 

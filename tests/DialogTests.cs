@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>ヘルプ and バージョン情報, the same in both programs.</summary>
+public class DialogTests
+{
+	[Theory]
+	[InlineData("server", "menuItem6", "menuItem5")]
+	[InlineData("client", "menuItem16", "menuItem15")]
+	public void VersionAndHelpOpen(string program, string versionMenu, string helpMenu)
+	{
+		// The help viewer is a stand-in command that writes down the file it is handed.
+		string viewer = Path.Combine(Path.GetTempPath(), "viewer-" + Guid.NewGuid());
+		string handed = viewer + ".txt";
+		File.WriteAllText(viewer, "#!/bin/sh\necho \"$PWD/$1\" > " + handed + "\n");
+		System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+		Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+		using (var window = new Window(program))
+		{
+			window.Click(versionMenu);
+			Assert.Equal(window.Get("Text"), window.Get("frmVersion.lblTitle.Text"));
+			Assert.Matches(@"^バージョン \d+\.\d+", window.Get("frmVersion.lblVersion.Text"));
+			window.Close("frmVersion");
+			window.Done();
+
+			window.ClickAndWait(helpMenu);
+			for (int i = 0; i < 100 && !File.Exists(handed); i++)
+				Thread.Sleep(100);
+			Thread.Sleep(200);
+		}
+		string chm = File.ReadAllText(handed).Trim();
+		File.Delete(viewer);
+		File.Delete(handed);
+		Assert.Equal(Path.Combine(Window.Folder, "AmidaV3.chm"), chm);
+		Assert.True(File.Exists(chm));
+	}
+}
