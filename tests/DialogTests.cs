@@ -4,7 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-/// <summary>ヘルプ and バージョン情報, the same in both programs.</summary>
+/// <summary>ヘルプ, バージョン情報 and 終了, the same in both programs.</summary>
 public class DialogTests
 {
 	[Theory]
@@ -36,5 +36,17 @@ public class DialogTests
 		File.Delete(handed);
 		Assert.Equal(Path.Combine(Window.Folder, "AmidaV3.chm"), chm);
 		Assert.True(File.Exists(chm));
+	}
+
+	[Theory]
+	[InlineData("server", "menuItem9")]
+	[InlineData("client", "menuItem4")]
+	public void ExitEndsTheProgram(string program, string exitMenu)
+	{
+		using (var window = new Window(program))
+		{
+			window.Click(exitMenu);
+			Assert.True(window.Ended());
+		}
 	}
 }

@@ -283,6 +283,12 @@ public class Window : IDisposable
 		return shown;
 	}
 
+	/// <summary>Whether the program has ended (waits for it a while).</summary>
+	public bool Ended()
+	{
+		return process.WaitForExit(30000);
+	}
+
 	public void Dispose()
 	{
 		if (!process.HasExited)

@@ -71,7 +71,6 @@ namespace Client
 			// txtServerAddress
 			// 
 			this.txtServerAddress.Location = new System.Drawing.Point(112, 16);
-			this.txtServerAddress.MaxLength = 15;
 			this.txtServerAddress.Name = "txtServerAddress";
 			this.txtServerAddress.Size = new System.Drawing.Size(152, 19);
 			this.txtServerAddress.TabIndex = 1;
@@ -89,7 +88,6 @@ namespace Client
 			// 
 			this.txtUserName.ImeMode = System.Windows.Forms.ImeMode.Hiragana;
 			this.txtUserName.Location = new System.Drawing.Point(112, 48);
-			this.txtUserName.MaxLength = 20;
 			this.txtUserName.Name = "txtUserName";
 			this.txtUserName.Size = new System.Drawing.Size(152, 19);
 			this.txtUserName.TabIndex = 3;
