@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading;
-using System.Windows.Forms;
 using Xunit;
 
 /// <summary>ヘルプ, バージョン情報 and 終了, the same in both programs.</summary>
