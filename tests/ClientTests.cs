@@ -83,6 +83,12 @@ public class ClientTests : IDisposable
 		Assert.Equal("Me", client.Call("GetUserName"));
 		Assert.Equal(new[] { true, true, true }, Enabled("menuItem8", "menuItem11", "menuItem12"));
 		Assert.Equal("Me", alice.Send("CONINFO"));
+		// The client still listens after its commands: the server's 最新 keeps it every time.
+		for (int i = 0; i < 4; i++)
+		{
+			server.ClickAndWait("btnReload");
+			Assert.Equal("Me", alice.Send("CONINFO"));
+		}
 
 		alice.Send("ENTRY|Alice");
 		Games.Fix(server);

@@ -1463,7 +1463,7 @@ namespace Client
 			IPEndPoint serverEndPoint = new IPEndPoint(ServerIP, 64840);
 
 			//ソケット生成
-			Sock =new Socket( AddressFamily.InterNetwork,
+			Socket Sock =new Socket( AddressFamily.InterNetwork,
 				SocketType.Stream,
 				ProtocolType.Tcp );
 
