@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -21,7 +22,11 @@ public class DialogTests
 		{
 			window.Click(versionMenu);
 			Assert.Equal(window.Get("Text"), window.Get("frmVersion.lblTitle.Text"));
-			Assert.Matches(@"^バージョン \d+\.\d+", window.Get("frmVersion.lblVersion.Text"));
+			// The program's version number and nothing after it (the host, standing in as the entry assembly, is built alike).
+			Type form = program == "server" ? typeof(Server.frmSMain) : typeof(Client.frmCMain);
+			string version = window.Get("frmVersion.lblVersion.Text");
+			Assert.Equal("バージョン " + form.Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion, version);
+			Assert.Matches(@"^バージョン \d+(\.\d+)+$", version);
 			window.Close("frmVersion");
 			window.Done();
 
