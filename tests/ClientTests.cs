@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 public class ClientTests : IDisposable
@@ -74,6 +76,15 @@ public class ClientTests : IDisposable
 		Assert.Equal("サーバアドレスにはIPアドレスを入力してください。", client.Answer());
 		Connect("127.0.0.9", "Me");
 		Assert.Equal("サーバに接続できません。サーバが起動しているか確認してください。", client.Answer());
+		// A server that stops between the client's check and its command: its queue takes the check's
+		// connection only, and it is gone when the command's connection tries again.
+		var stopping = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+		stopping.Bind(new IPEndPoint(IPAddress.Parse("127.0.0.8"), 64840));
+		stopping.Listen(0);
+		Connect("127.0.0.8", "Me");
+		Thread.Sleep(500);
+		stopping.Close();
+		Assert.StartsWith("ネットワーク接続に問題がありました。", client.Answer());
 		Assert.True(client.Is("frmConnect.Visible"));
 		Assert.False(client.Is("menuItem8.Enabled"));
 

@@ -284,9 +284,9 @@ public class Window : IDisposable
 	}
 
 	/// <summary>Whether the program has ended (waits for it a while).</summary>
-	public bool Ended()
+	public bool Ended(int wait = 30000)
 	{
-		return process.WaitForExit(30000);
+		return process.WaitForExit(wait);
 	}
 
 	public void Dispose()
@@ -319,6 +319,20 @@ public class Participant
 			byte[] buffer = new byte[2048];
 			return Encoding.UTF8.GetString(buffer, 0, s.Read(buffer, 0, buffer.Length));
 		}
+	}
+
+	/// <summary>Whether no connection to or from this port is left open by one end after the other closed it (CLOSE_WAIT), waiting a little.</summary>
+	public static bool Closed(int port)
+	{
+		string hex = ":" + port.ToString("X4");
+		for (int i = 0; i < 50; i++)
+		{
+			if (!File.ReadLines("/proc/net/tcp").Skip(1).Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+				.Any(f => f[3] == "08" && (f[1].EndsWith(hex) || f[2].EndsWith(hex))))
+				return true;
+			Thread.Sleep(100);
+		}
+		return false;
 	}
 }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 public class ServerTests : IDisposable
@@ -30,6 +31,18 @@ public class ServerTests : IDisposable
 		Assert.Equal("サーバ起動しました。", server.Get("sbp1.Text"));
 		Assert.Equal("NotFound", alice.Send("EVENT"));
 		Assert.Equal("127.0.0.2から接続されました。", server.Get("sbp1.Text"));
+		Assert.True(Participant.Closed(64840), "the server leaves answered connections open");
+
+		// A participant that resets its connection before sending leaves the server running.
+		var reset = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+		reset.Bind(new IPEndPoint(IPAddress.Parse(bob.Address), 0));
+		reset.LingerState = new LingerOption(true, 0);
+		reset.Connect(IPAddress.Loopback, 64840);
+		while (server.Get("sbp1.Text") != bob.Address + "から接続されました。")
+			Thread.Sleep(50);
+		reset.Close();
+		Assert.False(server.Ended(1000));
+		Assert.Equal("NotFound", alice.Send("EVENT"));
 	}
 
 	[Fact]
@@ -129,6 +142,7 @@ public class ServerTests : IDisposable
 		Games.Fix(server, "Prize");
 		Assert.Equal("1-Prize", alice.Send("EVENT"));
 		Assert.Equal("OK|F|T", alice.Send("SELECT|1"));
+		Assert.Equal("NG|F|T", alice.Send("SELECT|2"));
 		Assert.Equal("NG|F|T", bob.Send("SELECT|1"));
 		Assert.Equal("NG|F|T", bob.Send("SELECT|3"));
 		Assert.Equal("OK|F|F", bob.Send("SELECT|2"));
@@ -165,6 +179,7 @@ public class ServerTests : IDisposable
 		}
 		Assert.Equal(3, feet.Distinct().Count());
 		Assert.Equal(new[] { "0", "1", "2" }, events.OrderBy(e => e));
+		Assert.StartsWith("NotFound|", new Participant("127.0.0.5").Send("RESULT"));
 		Assert.Equal(new[] { "Prize -> " + all[Array.IndexOf(events, "1")].Address + " 様", "Chores -> " + all[Array.IndexOf(events, "2")].Address + " 様" },
 			alice.Send("RESULTALL").Split('|').OrderBy(r => r.StartsWith("Chores")));
 		Assert.True(server.Is("menuItem7.Enabled"));

@@ -1190,8 +1190,8 @@ namespace Client
 			Socket ListenSock = (Socket)ar.AsyncState;
 			try
 			{
-				//接続処理
-				ListenSock.EndAccept( ar );
+				//接続処理（受け付けた接続は使わないので閉じる）
+				ListenSock.EndAccept( ar ).Close();
 			}
 			catch{}
 		}
@@ -1513,6 +1513,11 @@ namespace Client
 					,MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return false;
 			}
+			finally
+			{
+				//コマンドごとの接続を閉じる
+				Sock.Close();
+			}
 			return true;
 		}
 
@@ -1522,8 +1527,12 @@ namespace Client
 		{
 			// ソケットを取り出す
 			Socket socket = (Socket)ar.AsyncState;
-			// 接続を完了する
-			socket.EndConnect(ar);
+			// 接続を完了する（失敗しても待機は終え、未接続のまま送信させてエラーを表示させる）
+			try
+			{
+				socket.EndConnect(ar);
+			}
+			catch(SocketException){}
 			// 接続完了イベントを通知・送信メソッドの再開
 			connectDone.Set();
 		}

@@ -516,9 +516,21 @@ namespace Server
 
 			StateObject state = (StateObject)ar.AsyncState;
 			Socket handler = state.workSocket;
-			bytesRead = handler.EndReceive(ar);
+			//受信前に切断（リセット）された場合は受信なしとして扱う
+			try
+			{
+				bytesRead = handler.EndReceive(ar);
+			}
+			catch(SocketException)
+			{
+				bytesRead = 0;
+			}
 
-			if (bytesRead <= 0) return;
+			if (bytesRead <= 0)
+			{
+				handler.Close();
+				return;
+			}
 
 			byte[] cnt = new byte[bytesRead];
 			Array.Copy(state.buffer, cnt, bytesRead);
@@ -565,6 +577,8 @@ namespace Server
 					break;
 			}
 			}));
+			//返事を送り終えたので接続を閉じる
+			handler.Close();
 		}
 
 		/// <summary>
@@ -679,7 +693,7 @@ namespace Server
 			string RemoteAddress = ((IPEndPoint)handler.RemoteEndPoint).Address.ToString();
 			dr = (dsParticipants.PARTICIPANTRow)dsP.PARTICIPANT.Rows.Find(RemoteAddress);
 			
-			if(dr == null || !htSelect.ContainsKey(SelectedNumber) || ((string)htSelect[SelectedNumber]).Equals("F"))
+			if(dr == null || !dr.IsSelectedNumberNull() || !htSelect.ContainsKey(SelectedNumber) || ((string)htSelect[SelectedNumber]).Equals("F"))
 			{
 				//NGを送信
 				back = "NG";
@@ -793,7 +807,9 @@ namespace Server
 			{
 				//データ格納
 				StringBuilder lots = new StringBuilder();
-				lots.Append(((dsParticipants.PARTICIPANTRow)dsP.PARTICIPANT.Rows.Find(((IPEndPoint)handler.RemoteEndPoint).Address.ToString())).EventNum.ToString());
+				//参加者でなければ「NotFound」を先頭に付ける
+				dsParticipants.PARTICIPANTRow dr = (dsParticipants.PARTICIPANTRow)dsP.PARTICIPANT.Rows.Find(((IPEndPoint)handler.RemoteEndPoint).Address.ToString());
+				lots.Append(dr == null ? "NotFound" : dr.EventNum.ToString());
 				lots.Append("|");
 				for(int i = 0; i < alEvents.Count; i++)
 				{
@@ -910,7 +926,12 @@ namespace Server
 		private void SendCallback(IAsyncResult ar)
 		{
 			Socket handler = (Socket) ar.AsyncState;
-			handler.EndSend(ar);
+			//相手が切断していても送信待ちは終える
+			try
+			{
+				handler.EndSend(ar);
+			}
+			catch(SocketException){}
 			
 			sendDone.Set();
 		}
