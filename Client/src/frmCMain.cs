@@ -1137,7 +1137,7 @@ namespace Client
 
 
 			//サーバのエンドポイント
-			IPEndPoint listenerEndPoint = new IPEndPoint( IpHost, 64841 );
+			IPEndPoint listenerEndPoint = new IPEndPoint( IpHost, AmidaConst.ACCEPT_PORT );
 
 			//接続設定
 			try
@@ -1323,7 +1323,7 @@ namespace Client
 		private void menuItem8_Click(object sender, System.EventArgs e)
 		{
 			//送信文字列の生成
-			string sendString = "LOTS";
+			string sendString = AmidaConst.COMMAND_LOTS;
 
 			//送信メソッド
 			if(SendCommand(sendString))
@@ -1353,7 +1353,7 @@ namespace Client
 		private void menuItem13_Click(object sender, System.EventArgs e)
 		{
 			//送信文字列の作成
-			string sendString = "RESULT";
+			string sendString = AmidaConst.COMMAND_RESULT;
 
 			//送信メソッド
 			if(SendCommand(sendString))
@@ -1417,7 +1417,7 @@ namespace Client
 		{
 			// This lines the Go button up with the chosen select button, which sits at x = 5 + 30
 			// * index. For example, Selected 4 gives Left = 95.
-			btnGo.Left = (Selected - 1)  * 30 + 5;
+			btnGo.Left = (Selected - 1)  * AmidaConst.BAR_INTERVAL_X + 5;
 			btnGo.Top = 10 ;
 			btnGo.Visible = true;
 			((Button)SelectButtons[Selected - 1]).Visible = false;
@@ -1429,7 +1429,7 @@ namespace Client
 		private void Select(int SelectNumber)
 		{
 			//送信文字列の作成
-			string sendString = "SELECT|" + SelectNumber.ToString();
+			string sendString = AmidaConst.COMMAND_SELECT + "|" + SelectNumber.ToString();
 			
 			//送信メソッド
 			if(SendCommand(sendString))
@@ -1460,7 +1460,7 @@ namespace Client
 			if(!Util.CheckConnectable(ServerIP)) return false;
 
 			//サーバのエンドポイント
-			IPEndPoint serverEndPoint = new IPEndPoint(ServerIP, 64840);
+			IPEndPoint serverEndPoint = new IPEndPoint(ServerIP, AmidaConst.CONNECT_PORT);
 
 			//ソケット生成
 			Socket Sock =new Socket( AddressFamily.InterNetwork,
@@ -1615,7 +1615,7 @@ namespace Client
 				// The vertical lines are 30 px apart, starting at x = 20, and run from y = 30 to y
 				// = 385. These match the button and label columns placed 30 px apart in the
 				// designer.
-				g.DrawLine(PenSlim,(20+30 * i),30,(20+30 * i),385);
+				g.DrawLine(PenSlim,(AmidaConst.BAR_START_X+AmidaConst.BAR_INTERVAL_X * i),AmidaConst.BAR_START_Y,(AmidaConst.BAR_START_X+AmidaConst.BAR_INTERVAL_X * i),AmidaConst.BAR_END_Y);
 			}
 
 
@@ -1637,7 +1637,7 @@ namespace Client
 						// A rung in column i spans from line i to line i + 1, which is 30 px to
 						// the right. Row j is drawn at y = 40 + 10 * j. For example, column 1, row
 						// 0 goes from (50, 40) to (80, 40).
-						g.DrawLine(PenSlim,(20+30 * i),(30 + 10 + 10 * j),(20 + 30 + 30 *i),(30 + 10 + 10 * j));
+						g.DrawLine(PenSlim,(AmidaConst.BAR_START_X+AmidaConst.BAR_INTERVAL_X * i),(AmidaConst.BAR_START_Y + AmidaConst.BAR_INTERVAL_Y + AmidaConst.BAR_INTERVAL_Y * j),(AmidaConst.BAR_START_X + AmidaConst.BAR_INTERVAL_X + AmidaConst.BAR_INTERVAL_X *i),(AmidaConst.BAR_START_Y + AmidaConst.BAR_INTERVAL_Y + AmidaConst.BAR_INTERVAL_Y * j));
 					}
 				}
 			}
@@ -1804,16 +1804,16 @@ namespace Client
 
 
 			//最初の縦線の描画
-			FrmX = 20 + 30 * SelectNumber;
-			FrmY = 30;
-			ToX = 20 + 30 * SelectNumber;
-			ToY = 30 + 10 * (i + 1);
+			FrmX = AmidaConst.BAR_START_X + AmidaConst.BAR_INTERVAL_X * SelectNumber;
+			FrmY = AmidaConst.BAR_START_Y;
+			ToX = AmidaConst.BAR_START_X + AmidaConst.BAR_INTERVAL_X * SelectNumber;
+			ToY = AmidaConst.BAR_START_Y + AmidaConst.BAR_INTERVAL_Y * (i + 1);
 			PaintVLine(FrmX,FrmY,ToY);
 
 			// The walk goes down a fixed 33 rows, so every column list in alLots must hold at
 			// least 33 HBar entries, or the index lookups below throw. Row i sits at y = 40 + 10 *
 			// i, the same spacing PaintLots uses.
-			while(i < 33)
+			while(i < AmidaConst.HBAR_COUNT)
 			{
 				//右への水平線
 				if(SelectNumber != LineCount && ((HBar)((ArrayList)alLots[SelectNumber])[i]).HasBar())
@@ -1824,15 +1824,15 @@ namespace Client
 					SelectNumber += 1;
 					FrmX = ToX;
 					FrmY = ToY;
-					ToX = 20 + 30 * SelectNumber;
-					ToY = 30 + 10 * (i+1);
+					ToX = AmidaConst.BAR_START_X + AmidaConst.BAR_INTERVAL_X * SelectNumber;
+					ToY = AmidaConst.BAR_START_Y + AmidaConst.BAR_INTERVAL_Y * (i+1);
 					PaintHLine(FrmX,ToX,FrmY);
 
 					i++;
 					FrmX = ToX;
 					FrmY = ToY;
-					ToX = 20 + 30 * SelectNumber;
-					ToY = 30 + 10 * (i + 1);
+					ToX = AmidaConst.BAR_START_X + AmidaConst.BAR_INTERVAL_X * SelectNumber;
+					ToY = AmidaConst.BAR_START_Y + AmidaConst.BAR_INTERVAL_Y * (i + 1);
 					PaintVLine(FrmX,FrmY,ToY);
 				}
 
@@ -1842,15 +1842,15 @@ namespace Client
 					SelectNumber -= 1;
 					FrmX = ToX;
 					FrmY = ToY;
-					ToX = 20 + 30 * SelectNumber;
-					ToY = 30 + 10 * (i+1);
+					ToX = AmidaConst.BAR_START_X + AmidaConst.BAR_INTERVAL_X * SelectNumber;
+					ToY = AmidaConst.BAR_START_Y + AmidaConst.BAR_INTERVAL_Y * (i+1);
 					PaintHReverse(FrmX,ToX,FrmY);
 
 					i++;
 					FrmX = ToX;
 					FrmY = ToY;
-					ToX = 20 + 30 * SelectNumber;
-					ToY = 30 + 10 * (i+1);
+					ToX = AmidaConst.BAR_START_X + AmidaConst.BAR_INTERVAL_X * SelectNumber;
+					ToY = AmidaConst.BAR_START_Y + AmidaConst.BAR_INTERVAL_Y * (i+1);
 					PaintVLine(FrmX,FrmY,ToY);
 				}
 					
@@ -1860,8 +1860,8 @@ namespace Client
 					i++;
 					FrmX = ToX;
 					FrmY = ToY;
-					ToX = 20 + 30 * SelectNumber;
-					ToY = 30 + 10 * (i+1);
+					ToX = AmidaConst.BAR_START_X + AmidaConst.BAR_INTERVAL_X * SelectNumber;
+					ToY = AmidaConst.BAR_START_Y + AmidaConst.BAR_INTERVAL_Y * (i+1);
 					PaintVLine(FrmX,FrmY,ToY);
 				}
 			}
@@ -1869,8 +1869,8 @@ namespace Client
 			//残りの描画
 			FrmX = ToX;
 			FrmY = ToY;
-			ToX = 20 + 30 * SelectNumber;
-			ToY = 385;
+			ToX = AmidaConst.BAR_START_X + AmidaConst.BAR_INTERVAL_X * SelectNumber;
+			ToY = AmidaConst.BAR_END_Y;
 			PaintVLine(FrmX,FrmY,ToY);
 
 			//結果の色を変更

@@ -436,7 +436,7 @@ namespace Server
 			try
 			{
 				//指定したローカルのIPアドレス、ポートとソケットを紐付ける
-				Sock.Bind(new IPEndPoint(myAddress, 64840));
+				Sock.Bind(new IPEndPoint(myAddress, AmidaConst.CONNECT_PORT));
 				//接続の受付
 				Sock.Listen(30);
 
@@ -543,7 +543,7 @@ namespace Server
 			this.Invoke(new MethodInvoker(delegate {
 			switch(strCnt[0])
 			{
-				case "ENTRY":
+				case AmidaConst.COMMAND_ENTRY:
 					//期間中にまだ接続していなければ続行
 					if(CheckEntry(handler))
 					{
@@ -551,14 +551,14 @@ namespace Server
 						SetParticipantsInfo(((IPEndPoint)handler.RemoteEndPoint).Address.ToString(), strCnt[1]);
 					}
 					break;
-				case "LOTS":
+				case AmidaConst.COMMAND_LOTS:
 					//くじ情報の送信
 					SendLotsInfo(handler);
 					break;
-				case "EVENT":
+				case AmidaConst.COMMAND_EVENT:
 					SendEventInfo(handler);
 					break;
-				case "SELECT":
+				case AmidaConst.COMMAND_SELECT:
 					//選択番号の確認
 					int selectedNumber;
 					if(strCnt.Length > 1 && int.TryParse(strCnt[1], out selectedNumber))
@@ -566,13 +566,13 @@ namespace Server
 						CheckSelectable(handler, selectedNumber);
 					}
 					break;
-				case "RESULT":
+				case AmidaConst.COMMAND_RESULT:
 					SendResult(handler);
 					break;
-				case "RESULTALL":
+				case AmidaConst.COMMAND_RESULTALL:
 					SendResultAll(handler);
 					break;
-				case "CONINFO":
+				case AmidaConst.COMMAND_CONINFO:
 					SendConInfo(handler);
 					break;
 			}
@@ -901,7 +901,7 @@ namespace Server
 				{
 					ArrayList hBars = (ArrayList)alLots[i];
 
-					for(int j = 0; j < 33; j++)
+					for(int j = 0; j < AmidaConst.HBAR_COUNT; j++)
 					{
 						strInfo.Append(((HBar)hBars[j]).HasBar().ToString().Substring(0, 1) + "|");
 					}
@@ -1082,8 +1082,8 @@ namespace Server
 			// （ログイン人数を取得し，それを基に）配列を作成する
 			for(int j = 1; j < UserCount; j++)
 			{
-				HBars = new ArrayList(33);
-				for(int i = 0; i < 33; i++)
+				HBars = new ArrayList(AmidaConst.HBAR_COUNT);
+				for(int i = 0; i < AmidaConst.HBAR_COUNT; i++)
 				{
 					newHBar = new HBar(j, i);
 					HBars.Add(newHBar);
@@ -1108,17 +1108,17 @@ namespace Server
 				ArrayList hars = (ArrayList)alLots[i];
 				if(i == 0)
 				{
-					for(int j = 0; j < (33 * (HBarRatio / 10.0)); j++)
+					for(int j = 0; j < (AmidaConst.HBAR_COUNT * (HBarRatio / 10.0)); j++)
 					{
-						r = rnd.Next(33);
+						r = rnd.Next(AmidaConst.HBAR_COUNT);
 						((HBar)hars[r]).SetBar("T");
 					}
 				}
 				else
 				{
-					for(int j = 0; j < (33 * (HBarRatio / 10.0) * 1.5); j++)
+					for(int j = 0; j < (AmidaConst.HBAR_COUNT * (HBarRatio / 10.0) * 1.5); j++)
 					{
-						r = rnd.Next(33);
+						r = rnd.Next(AmidaConst.HBAR_COUNT);
 						if(!((HBar)((ArrayList)alLots[i - 1])[r]).HasBar())
 						{
 							((HBar)hars[r]).SetBar("T");
@@ -1286,7 +1286,7 @@ namespace Server
 			{
 				row = i;
 				//アミダくじの行を縦に回る
-				for(int j = 0; j < 33; j++)
+				for(int j = 0; j < AmidaConst.HBAR_COUNT; j++)
 				{
 					//一番最後の線にうまくいかない時は、無限ループ処理の原因となるので対処
 					if(row != count && ((HBar)((ArrayList)alLots[row])[j]).HasBar())
