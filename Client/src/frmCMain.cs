@@ -25,7 +25,7 @@ namespace Client
 		private int UserCount = 0;//参加人数
 		private string UserName = "";//ユーザ名
 		private ArrayList alLots = null;//作成したあみだくじのデータ
-		private Graphics g = null;//あみだくじのGrafpics
+		private Graphics g = null;//あみだくじのGraphics
 		private Pen PenSlim = new Pen(Color.Black,1);//垂直線用Pen
 		private Pen PenWide = new Pen(Color.Black,2);//水平線用Pen
 		private bool OnConnect = false;//サーバ接続済みか
@@ -1463,7 +1463,7 @@ namespace Client
 			IPEndPoint serverEndPoint = new IPEndPoint(ServerIP, AmidaConst.CONNECT_PORT);
 
 			//ソケット生成
-			Socket Sock =new Socket( AddressFamily.InterNetwork,
+			Socket commandSock =new Socket( AddressFamily.InterNetwork,
 				SocketType.Stream,
 				ProtocolType.Tcp );
 
@@ -1473,7 +1473,7 @@ namespace Client
 				connectDone.Reset();
 
 				//接続要求
-				Sock.BeginConnect(serverEndPoint, new AsyncCallback(ConnectCallback) ,Sock);
+				commandSock.BeginConnect(serverEndPoint, new AsyncCallback(ConnectCallback) ,commandSock);
 				
 				//接続完了まで待機
 				connectDone.WaitOne();
@@ -1486,8 +1486,8 @@ namespace Client
 				byte[] byteData =Encoding.UTF8.GetBytes( sendString );
 
 				//非同期送信
-				Sock.BeginSend( byteData, 0, byteData.Length, 0,
-					new AsyncCallback(SendCallback), Sock);
+				commandSock.BeginSend( byteData, 0, byteData.Length, 0,
+					new AsyncCallback(SendCallback), commandSock);
 			
 				//送信完了まで待機
 				sendDone.WaitOne();
@@ -1498,10 +1498,10 @@ namespace Client
 			
 				//非同期受信準備の準備
 				StateObject state = new StateObject();
-				state.workSocket = Sock;
+				state.workSocket = commandSock;
 			
 				//非同期受信
-				Sock.BeginReceive(state.buffer, 0, 2048, 0,
+				commandSock.BeginReceive(state.buffer, 0, 2048, 0,
 					new AsyncCallback(ReadCallback), state);
 			
 				//受信完了（文字を受け取る）まで待機
@@ -1516,7 +1516,7 @@ namespace Client
 			finally
 			{
 				//コマンドごとの接続を閉じる
-				Sock.Close();
+				commandSock.Close();
 			}
 			return true;
 		}

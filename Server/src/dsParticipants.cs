@@ -458,22 +458,22 @@ namespace Server
 		public dsParticipants()
 		{
 			InitClass();
-			CollectionChangeEventHandler value = SchemaChanged;
-			base.Tables.CollectionChanged += value;
-			base.Relations.CollectionChanged += value;
+			CollectionChangeEventHandler schemaChanged = SchemaChanged;
+			base.Tables.CollectionChanged += schemaChanged;
+			base.Relations.CollectionChanged += schemaChanged;
 		}
 
 		protected dsParticipants(SerializationInfo info, StreamingContext context)
 		{
-			string text = (string)info.GetValue("XmlSchema", typeof(string));
+			string schema = (string)info.GetValue("XmlSchema", typeof(string));
 			// A saved schema means the table is rebuilt from it. With none, the default schema
 			// from InitClass is used.
-			if (text != null)
+			if (schema != null)
 			{
 				DataSet dataSet = new DataSet();
 				// External references in the schema text are not resolved, because XmlResolver is
 				// null.
-				dataSet.ReadXmlSchema(new XmlTextReader(new StringReader(text)) { XmlResolver = null });
+				dataSet.ReadXmlSchema(new XmlTextReader(new StringReader(schema)) { XmlResolver = null });
 				if (dataSet.Tables["PARTICIPANT"] != null)
 				{
 					base.Tables.Add(new PARTICIPANTDataTable(dataSet.Tables["PARTICIPANT"]));
@@ -497,9 +497,9 @@ namespace Server
 			}
 			// Row data is restored from the serialization info once the schema is in place.
 			GetSerializationData(info, context);
-			CollectionChangeEventHandler value = SchemaChanged;
-			base.Tables.CollectionChanged += value;
-			base.Relations.CollectionChanged += value;
+			CollectionChangeEventHandler schemaChanged = SchemaChanged;
+			base.Tables.CollectionChanged += schemaChanged;
+			base.Relations.CollectionChanged += schemaChanged;
 		}
 
 		public override DataSet Clone()

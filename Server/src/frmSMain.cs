@@ -532,11 +532,11 @@ namespace Server
 				return;
 			}
 
-			byte[] cnt = new byte[bytesRead];
-			Array.Copy(state.buffer, cnt, bytesRead);
+			byte[] byteData = new byte[bytesRead];
+			Array.Copy(state.buffer, byteData, bytesRead);
 			
 			//文字列に変換する
-			content = Encoding.UTF8.GetString(cnt).Trim();
+			content = Encoding.UTF8.GetString(byteData).Trim();
 
 			string[] strCnt = content.Split('|');
 			//先頭の命令で処理を仕分ける（画面を変更するのでフォームのスレッドで）
@@ -978,9 +978,9 @@ namespace Server
 			dlg.InitialDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
 			if(dlg.ShowDialog(this) == DialogResult.OK)
 			{
-				StreamWriter sr = new StreamWriter(dlg.FileName, false, Encoding.GetEncoding("Shift_JIS"));
-				sr.WriteLine(lots.ToString());
-				sr.Close();
+				StreamWriter writer = new StreamWriter(dlg.FileName, false, Encoding.GetEncoding("Shift_JIS"));
+				writer.WriteLine(lots.ToString());
+				writer.Close();
 			}
 			
 		}
@@ -1105,13 +1105,13 @@ namespace Server
 			//2番目以降の線の場合，左隣の線と重ならない行にだけ上横線を引ける
 			for(int i = 0; i < alLots.Count; i++)
 			{
-				ArrayList hars = (ArrayList)alLots[i];
+				ArrayList hBars = (ArrayList)alLots[i];
 				if(i == 0)
 				{
 					for(int j = 0; j < (AmidaConst.HBAR_COUNT * (HBarRatio / 10.0)); j++)
 					{
 						r = rnd.Next(AmidaConst.HBAR_COUNT);
-						((HBar)hars[r]).SetBar("T");
+						((HBar)hBars[r]).SetBar("T");
 					}
 				}
 				else
@@ -1121,7 +1121,7 @@ namespace Server
 						r = rnd.Next(AmidaConst.HBAR_COUNT);
 						if(!((HBar)((ArrayList)alLots[i - 1])[r]).HasBar())
 						{
-							((HBar)hars[r]).SetBar("T");
+							((HBar)hBars[r]).SetBar("T");
 						}
 					}
 				}
@@ -1158,11 +1158,11 @@ namespace Server
 		{
 			int cnt = 1;
 			dsEvents.EVENTSRow dr = null;
-			foreach( var list in lbEvent.Items)
+			foreach( var item in lbEvent.Items)
 			{
 				dr = dsE.EVENTS.NewEVENTSRow();
 				dr.EventNum = cnt;
-				dr.EventName = list.ToString();
+				dr.EventName = item.ToString();
 				dsE.EVENTS.AddEVENTSRow(dr);
 				cnt++;
 			}
@@ -1279,7 +1279,7 @@ namespace Server
 		private void DrawLots()
 		{
 			int row = 0;
-			string userName = "";
+			string remoteAddress = "";
 			int count = dsP.PARTICIPANT.Count - 1;
 			//Indexより参加者の回数だけ回る
 			for(int i = 0; i <= count; i++)
@@ -1302,8 +1302,8 @@ namespace Server
 				//参加者情報を一時格納
 				if(alEvents != null && alEvents.Count > 0)
 				{
-					userName = (string)htUserSel[i];
-					((dsParticipants.PARTICIPANTRow)dsP.PARTICIPANT.Rows.Find(userName)).EventNum = (int)alEvents[row];
+					remoteAddress = (string)htUserSel[i];
+					((dsParticipants.PARTICIPANTRow)dsP.PARTICIPANT.Rows.Find(remoteAddress)).EventNum = (int)alEvents[row];
 				}
 			}
 		}
