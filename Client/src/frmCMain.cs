@@ -1482,8 +1482,7 @@ namespace Client
 				sendDone = new ManualResetEvent(false);
 
 				//渡された文字列を送信
-				String sendString = Command;
-				byte[] byteData =Encoding.UTF8.GetBytes( sendString );
+				byte[] byteData =Encoding.UTF8.GetBytes( Command );
 
 				//非同期送信
 				commandSock.BeginSend( byteData, 0, byteData.Length, 0,

@@ -727,7 +727,7 @@ namespace Server
 			}
 			this.sendDone = new ManualResetEvent(false);
 
-			byte[] byteData = Encoding.UTF8.GetBytes(strCnt.ToString());
+			byte[] byteData = Encoding.UTF8.GetBytes(strCnt);
 			handler.BeginSend(byteData, 0, byteData.Length, 0,new AsyncCallback(SendCallback), handler);
 			sendDone.WaitOne();
 		}
@@ -756,7 +756,7 @@ namespace Server
 			}
 
 			this.sendDone = new ManualResetEvent(false);
-			byte[] byteData = Encoding.UTF8.GetBytes(strCnt.ToString());
+			byte[] byteData = Encoding.UTF8.GetBytes(strCnt);
 			handler.BeginSend(byteData, 0, byteData.Length, 0,new AsyncCallback(SendCallback), handler);
 			sendDone.WaitOne();
 		}
@@ -813,7 +813,7 @@ namespace Server
 				lots.Append("|");
 				for(int i = 0; i < alEvents.Count; i++)
 				{
-					lots.Append((int)alEvents[i]);
+					lots.Append(alEvents[i]);
 					lots.Append("|");
 				}
 
@@ -913,7 +913,7 @@ namespace Server
 				strCnt = strInfo.ToString().Substring(0, strInfo.Length - 1);
 			}
 			this.sendDone = new ManualResetEvent(false);
-			byte[] byteData = Encoding.UTF8.GetBytes(strCnt.ToString());
+			byte[] byteData = Encoding.UTF8.GetBytes(strCnt);
 			handler.BeginSend(byteData, 0, byteData.Length, 0,new AsyncCallback(SendCallback), handler);
 			sendDone.WaitOne();
 		}
